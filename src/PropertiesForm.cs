@@ -261,7 +261,11 @@ namespace Brarovo.Integration
 
 		private void InitializePluginControl(PluginWrapper pluginWrp)
 		{
+			// The old panel is disposed as well as removed, so its window handles and its plugin are let go.
+			var oldControls = splitControlDetails.Panel1.Controls.Cast<Control>().ToArray();
 			splitControlDetails.Panel1.Controls.Clear();
+			foreach (var oldControl in oldControls)
+				oldControl.Dispose();
 			if (pluginWrp.Plugin.GetControlPanelType() != null)
 			{
 				var uc = (Control)Activator.CreateInstance(pluginWrp.Plugin.GetControlPanelType());
