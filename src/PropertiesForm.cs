@@ -245,8 +245,7 @@ namespace Brarovo.Integration
 			}
 			if (pluginWrp.IsAlive())
 			{
-				var settings = pluginWrp.Plugin.Settings;
-				propertyGrid.SelectedObject = settings;
+				propertyGrid.SelectedObject = pluginWrp.Plugin.Settings;
 				if(propertyGrid.SelectedObject != null)
 					toolStripSettings.Enabled = true;
 
